@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// When a meteor enters this trigger, drops a box through the DropBox on the "Dino" object.
+/// </summary>
+public class MeteorTrigger : MonoBehaviour
+{
+    DropBox spawnMeteor;
+
+    private void Awake()
+    {
+        // Requires an object tagged "Dino" carrying DropBox at Awake, otherwise this throws.
+        spawnMeteor = GameObject.FindGameObjectWithTag("Dino").GetComponent<DropBox>();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Meteor")
+        {
+            SpawnMeteor();
+        }
+    }
+
+    void SpawnMeteor()
+    {
+        spawnMeteor.SpawnBox();
+    }
+}
