@@ -1,0 +1,23 @@
+// Stand-in for Unity's audio mixer (UnityEngine.Audio): exposed float parameters kept in memory.
+// Not Unity.
+using System.Collections.Generic;
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object
+    {
+        readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value)
+        {
+            parameters[name] = value;
+            return true;
+        }
+
+        public bool GetFloat(string name, out float value) => parameters.TryGetValue(name, out value);
+    }
+
+    public class AudioMixerGroup : Object
+    {
+    }
+}
