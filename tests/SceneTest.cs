@@ -1,0 +1,29 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Each test starts a new install and game session: no prefs, time running, ads watched to the end,
+/// and the one continue of the run still available.
+/// </summary>
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1f;
+        Advertisement.result = ShowResult.Finished;
+        typeof(DeathMenu).GetField("canContinue", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+    }
+
+    /// <summary>Loads a scene as the example does and runs its first frame (Start).</summary>
+    protected static void Load(string scene)
+    {
+        Scenes.Load(scene);
+        Engine.Frame();
+    }
+
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    protected static GameObject Tagged(string tag) => GameObject.FindWithTag(tag);
+}
