@@ -60,10 +60,11 @@ public static class Program
         Show("Menu");
     }
 
-    /// <summary>Prints the step and the labels on screen.</summary>
+    /// <summary>Prints the step, then the labels and buttons on screen.</summary>
     public static void Show(string step)
     {
         var labels = Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.gameObject.name + ": " + t.text);
-        Console.WriteLine("== " + step + Environment.NewLine + "   " + string.Join(" | ", labels));
+        var buttons = Object.FindObjectsOfType<Button>().Select(b => "[" + b.gameObject.name + "]");
+        Console.WriteLine("== " + step + Environment.NewLine + "   " + string.Join(" | ", labels.Concat(buttons)));
     }
 }

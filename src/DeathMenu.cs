@@ -70,6 +70,7 @@ public class DeathMenu : MonoBehaviour
 
     public void ShowAd()
     {
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleAdResult });
     }
 
     private void HandleAdResult(ShowResult result)

@@ -66,6 +66,7 @@ public class MainMenu : MonoBehaviour
 
     public void ShowAd()
     {
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleAdResult });
     }
 
     private void HandleAdResult(ShowResult result)

@@ -28,6 +28,7 @@ public class NotEnough : MonoBehaviour
 
     public void ShowAd()
     {
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleAdResult });
     }
 
     private void HandleAdResult(ShowResult result)

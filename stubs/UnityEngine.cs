@@ -42,7 +42,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.Live().SelectMany(go => go.components).OfType<T>().ToArray();
+            Engine.Live().SelectMany(go => go.components.Prepend<Object>(go)).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
