@@ -189,7 +189,7 @@ public static class Scenes
         var sounds = new List<Sound>();
         foreach (string name in new[] { "Click", "MeteorHit", "ObstacleDestroy" })
         {
-            sounds.Add(new Sound { name = name, clip = Clip(name), volume = 1, pitch = 1 });
+            sounds.Add(new Sound { name = name, clip = Clip(name), volume = 0.7f, pitch = 1.2f });
         }
         var audioManager = Obj("AudioManager").AddComponent<AudioManager>();
         audioManager.sounds = sounds.ToArray();

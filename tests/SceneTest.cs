@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -23,7 +25,24 @@ public abstract class SceneTest
         Engine.Frame();
     }
 
-    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    /// <summary>What the action prints.</summary>
+    protected static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     protected static GameObject Tagged(string tag) => GameObject.FindWithTag(tag);
 }
