@@ -63,8 +63,11 @@ public static class Program
     /// <summary>Prints the step, then the labels and buttons on screen.</summary>
     public static void Show(string step)
     {
-        var labels = Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.gameObject.name + ": " + t.text);
-        var buttons = Object.FindObjectsOfType<Button>().Select(b => "[" + b.gameObject.name + "]");
+        var labels = Object.FindObjectsOfType<Text>().Where(t => Visible(t.transform) && !string.IsNullOrEmpty(t.text)).Select(t => t.gameObject.name + ": " + t.text);
+        var buttons = Object.FindObjectsOfType<Button>().Where(b => Visible(b.transform)).Select(b => "[" + b.gameObject.name + "]");
         Console.WriteLine("== " + step + Environment.NewLine + "   " + string.Join(" | ", labels.Concat(buttons)));
     }
+
+    /// <summary>Shown when it and every parent are active.</summary>
+    static bool Visible(Transform t) => t == null || t.gameObject.activeSelf && Visible(t.parent);
 }

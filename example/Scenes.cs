@@ -33,9 +33,9 @@ public static class Scenes
             notEnoughPanel = Obj("NotEnoughPanel", false), here50 = Obj("+50", false);
 
         var mainMenu = mainPanel.AddComponent<MainMenu>();
-        mainMenu.highscoreText = Label("Highscore");
-        mainMenu.coins = Label("Coins");
-        mainMenu.coinsShop = Label("ShopCoins");
+        mainMenu.highscoreText = Label("Highscore", mainPanel);
+        mainMenu.coins = Label("Coins", mainPanel);
+        mainMenu.coinsShop = Label("ShopCoins", shopPanel);
         mainMenu.here50 = here50;
         mainMenu.menu = mainPanel;
         mainMenu.shop = shopPanel;
@@ -55,12 +55,12 @@ public static class Scenes
         buy.notEnough = notEnoughPanel;
         var shop = shopPanel.AddComponent<Shop>();
         shop.buying = buyingPanel;
-        shop.coins = Label("ShopBalance");
+        shop.coins = Label("ShopBalance", shopPanel);
         foreach (string character in new[] { "explorer", "knight", "ninja", "soldier", "chief" })
         {
             GameObject preview = Obj(character + "Preview", false);
             typeof(BuyCharacter).GetField(character).SetValue(buy, preview);
-            typeof(BuyCharacter).GetField("coins" + char.ToUpper(character[0]) + character.Substring(1)).SetValue(buy, Label(character + "Coins"));
+            typeof(BuyCharacter).GetField("coins" + char.ToUpper(character[0]) + character.Substring(1)).SetValue(buy, Label(character + "Coins", buyingPanel));
             typeof(Shop).GetField(character + "Buy").SetValue(shop, preview);
         }
         // The selected / not selected indicators and price labels.
@@ -73,7 +73,7 @@ public static class Scenes
         }
 
         var notEnough = notEnoughPanel.AddComponent<NotEnough>();
-        notEnough.coinsText = Label("NotEnoughCoins");
+        notEnough.coinsText = Label("NotEnoughCoins", notEnoughPanel);
         notEnough.shop = shopPanel;
         notEnough.here50 = here50;
 
@@ -87,12 +87,13 @@ public static class Scenes
         Common();
         GameObject pause = Obj("PauseButton"), pausePanel = Obj("PausePanel", false), endScreen = Obj("EndScreen");
         Obj("PauseMenu").AddComponent<PauseMenu>().pauseMenuUI = pausePanel;
-        var deathMenu = Obj("DeathMenu").AddComponent<DeathMenu>();
-        deathMenu.scoreText = Label("EndScore");
-        deathMenu.yourscoreText = Label("YourScore");
-        deathMenu.continueButton = Obj("Continue", false).AddComponent<Button>();
-        deathMenu.noThanks = Obj("NoThanks", false).AddComponent<Button>();
-        deathMenu.playAgain = Obj("PlayAgain", false).AddComponent<Button>();
+        GameObject end = Obj("DeathMenu");
+        var deathMenu = end.AddComponent<DeathMenu>();
+        deathMenu.scoreText = Label("EndScore", end);
+        deathMenu.yourscoreText = Label("YourScore", end);
+        deathMenu.continueButton = Obj("Continue", false, parent: end).AddComponent<Button>();
+        deathMenu.noThanks = Obj("NoThanks", false, parent: end).AddComponent<Button>();
+        deathMenu.playAgain = Obj("PlayAgain", false, parent: end).AddComponent<Button>();
 
         GameObject player = Obj("Player", tag: "Player");
         player.AddComponent<CharacterController>();
@@ -203,13 +204,14 @@ public static class Scenes
         go.AddComponent<CharacterSelection>();
         foreach (string model in new[] { "adventurer", "chief", "explorer", "knight", "ninja", "soldier" })
         {
-            Obj(model).transform.SetParent(go.transform);
+            Obj(model, parent: go);
         }
     }
 
-    static GameObject Obj(string name, bool active = true, string tag = "Untagged")
+    static GameObject Obj(string name, bool active = true, string tag = "Untagged", GameObject parent = null)
     {
         var go = new GameObject(name) { tag = tag };
+        go.transform.SetParent(parent?.transform);
         go.SetActive(false);
         built.Add((go, active));
         return go;
@@ -217,7 +219,7 @@ public static class Scenes
 
     static GameObject Prefab(string name, string tag = "Untagged") => Engine.Prefab(new GameObject(name) { tag = tag });
 
-    static Text Label(string name) => Obj(name).AddComponent<Text>();
+    static Text Label(string name, GameObject parent = null) => Obj(name, parent: parent).AddComponent<Text>();
 
     static AudioClip Clip(string name) => new AudioClip { name = name };
 

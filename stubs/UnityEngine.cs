@@ -144,7 +144,8 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
         readonly List<Transform> children = new List<Transform>();
-        Transform parent;
+
+        public Transform parent { get; private set; }
 
         public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
@@ -290,17 +291,13 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Live() => objects.Where(go => go.active).ToArray();
 
         static MonoBehaviour[] Behaviours() =>
-            Live().SelectMany(go => go.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToArray();
+            Live().SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
 
         internal static MethodInfo Method(Type type, string name)
         {
             if (!methods.TryGetValue((type, name), out MethodInfo m))
             {
-                for (Type t = type; m == null && t != null; t = t.BaseType)
-                {
-                    m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                }
-                methods[(type, name)] = m;
+                m = methods[(type, name)] = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             }
             return m;
         }

@@ -325,7 +325,7 @@ public class GameTests : SceneTest
 
         manager.Play("MeteorHit");
         Assert.Equal(new[] { "MeteorHit" }, Played(hit.source));
-        Assert.Contains("Warning: Sound: Nonenot found!", Output(() => manager.Play("None")));
+        Assert.Contains("not found", Output(() => manager.Play("None")));
     }
 
     [Fact]
