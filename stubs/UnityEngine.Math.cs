@@ -112,6 +112,6 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + (max - min) * generator.Next(16777217) / 16777216f;
 
         /// <summary>The maximum is excluded.</summary>
-        public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
+        public static int Range(int min, int max) => generator.Next(min, max);
     }
 }

@@ -232,11 +232,11 @@ namespace UnityEngine
         {
             for (int i = 0; i < count; i++)
             {
-                Frame();
+                OneFrame();
             }
         }
 
-        static void Frame()
+        static void OneFrame()
         {
             Time.time += Time.deltaTime;
             Input.down = pressPending;
