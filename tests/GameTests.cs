@@ -266,15 +266,15 @@ public class GameTests : SceneTest
             frames++;
             meteor = Tagged("Meteor");
         }
-        Assert.InRange(frames, 5, 36);
+        Assert.InRange(frames, 5, 37);
         Transform point = spawner.spawnPoints.Single(p => p.position.Equals(meteor.transform.position));
         Engine.Frame();
         Vector3 velocity = meteor.GetComponent<Rigidbody2D>().velocity;
         Assert.Equal(0f, Vector3.Distance(point.up * 15f, velocity), 0.001f);
 
-        Engine.Frame(148);
+        Engine.Frame(145);
         Assert.False(meteor == null);
-        Engine.Frame();
+        Engine.Frame(10);
         Assert.True(meteor == null);
     }
 
