@@ -15,7 +15,6 @@ public static class Program
     {
         UnityEngine.Random.InitState(1);
         Scenes.Load("Menu");
-        Engine.Frame();
         Show("Menu");
 
         Object.FindObjectOfType<MainMenu>().ToGame();

@@ -15,13 +15,14 @@ public static class Scenes
 {
     static readonly List<(GameObject go, bool active)> built = new List<(GameObject, bool)>();
 
-    /// <summary>Registers both scenes, loads one and runs the frame at whose end it is built.</summary>
+    /// <summary>Registers both scenes, loads one, and runs the frame at whose end it is built and
+    /// the scene's first frame (Start).</summary>
     public static void Load(string name)
     {
         Engine.RegisterScene("Menu", BuildMenu);
         Engine.RegisterScene("Game", BuildGame);
         SceneManager.LoadScene(name);
-        Engine.Frame();
+        Engine.Frame(2);
     }
 
     public static void BuildMenu()

@@ -68,9 +68,12 @@ namespace UnityEngine
                 return;
             }
             active = value;
-            foreach (Component c in components.ToArray())
+            if (value)
             {
-                Engine.Enable(c);
+                foreach (Component c in components.ToArray())
+                {
+                    Engine.Enable(c);
+                }
             }
         }
 

@@ -13,7 +13,7 @@ public class EndScreenTests : SceneTest
     [Fact]
     public void HiddenAtFirstThenOneContinueByAFinishedAdResumesTheRunFromItsScore()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Assert.False(DeathMenu.gameObject.activeSelf);
         Assert.Equal(new[] { true, true, false }, Offered(DeathMenu));
 
@@ -31,7 +31,7 @@ public class EndScreenTests : SceneTest
     [Fact]
     public void ASkippedAdLeavesOnlyPlayAgainRestartReloadsAfreshToMenuLoadsTheMenu()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Engine.Frame(75);
         Tagged("Player").GetComponent<Player>().Death();
         Advertisement.result = ShowResult.Skipped;

@@ -30,7 +30,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheRunnerRunsJumpsOnALowerHalfTapFromTheGroundOnlyDiesAndIsEaten()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject player = Tagged("Player");
         var triggers = Tagged("PlayerGFX").GetComponent<Animator>().triggers;
         Assert.Contains("run", triggers);
@@ -65,7 +65,7 @@ public class GameTests : SceneTest
     {
         PlayerPrefs.SetFloat("Coins", 10);
         PlayerPrefs.SetFloat("Highscore", 100);
-        Load("Game");
+        Scenes.Load("Game");
         var score = Find<Score>();
         Engine.Frame(100);
         Assert.Equal("2", score.scoreText.text);
@@ -76,7 +76,7 @@ public class GameTests : SceneTest
         Assert.Equal("2", score.deathMenu.scoreText.text);
 
         PlayerPrefs.SetFloat("Highscore", 1);
-        Load("Game");
+        Scenes.Load("Game");
         Engine.Frame(100);
         Find<Score>().OnDeath();
         Assert.Equal(2.02f, PlayerPrefs.GetFloat("Highscore"), 0.01f);
@@ -85,7 +85,7 @@ public class GameTests : SceneTest
     [Fact]
     public void PauseFreezesTimeAndTheScoreResumeUndoesItLoadMenuUnfreezes()
     {
-        Load("Game");
+        Scenes.Load("Game");
         var pause = Find<PauseMenu>();
         var score = Find<Score>();
         Engine.Frame(50);
@@ -109,7 +109,7 @@ public class GameTests : SceneTest
     [Fact]
     public void GroundKeepsThreeTilesMovingAtTwiceTheirSpeedRecyclesThePastOneAt15AndStopsOnDeath()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Assert.Equal(new[] { 0f, 10f, 20f }, TileZs());
         Engine.Frame();
         Assert.Equal(new[] { -0.2f, 9.8f, 19.8f }, TileZs(), (a, b) => System.Math.Abs(a - b) < 0.001f);
@@ -130,7 +130,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheDinoCreepsCatchesFastIsPushedBackByABoxAndStopsToKeepEating()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject dino = Tagged("Dino");
         var motor = dino.GetComponent<DinoMotor>();
         float z = dino.transform.position.z;
@@ -157,7 +157,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheDinoTouchingTheRunnerEndsTheGameAndItsBiteHidesTheRunner()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Engine.Frame(10);
         Tagged("Dino").SendMessage("OnTriggerEnter", Runner);
         Assert.True(Tagged("Dino").GetComponent<DinoMotor>().eating);
@@ -172,7 +172,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheDinoBurstsTheObstacle()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject obstacle = Find<ObstacleDestroy>().gameObject;
         obstacle.SendMessage("OnTriggerEnter", Tagged("Dino").GetComponent<Collider>());
         Engine.Frame();
@@ -185,7 +185,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheRunnerBurstsTheObstacleShakesTheCameraFallsDiesAndEverythingStops()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Engine.Frame(10);
         Vector3 rest = CameraShaker.Instance.transform.position;
         GameObject obstacle = Find<ObstacleDestroy>().gameObject;
@@ -198,7 +198,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheShakeMovesTheCameraAndLeavesItAtRest()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Transform camera = CameraShaker.Instance.transform;
         Vector3 rest = camera.position;
         CameraShaker.Instance.ShakeOnce(4f, 4f, .1f, 1f);
@@ -211,7 +211,7 @@ public class GameTests : SceneTest
     [Fact]
     public void AMeteorSteersToTheDinoAndBurstsOnIt()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Transform dino = Tagged("Dino").transform;
         GameObject meteor = Object.Instantiate(Find<BTSspawner>().boxPrefab, new Vector3(0, 6, 8), Quaternion.identity);
         float distance = Vector3.Distance(meteor.transform.position, dino.position);
@@ -227,7 +227,7 @@ public class GameTests : SceneTest
     [Fact]
     public void AMeteorInTheTriggerDropsABoxAtTheDinoThatTheDinoRemoves()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject dino = Tagged("Dino");
         GameObject meteor = Object.Instantiate(Find<BTSspawner>().boxPrefab);
         Find<MeteorTrigger>().gameObject.SendMessage("OnTriggerEnter", meteor.GetComponent<Collider>());
@@ -242,7 +242,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheMeteorSpawnerIsOnAtStartAndOffOnDead()
     {
-        Load("Game");
+        Scenes.Load("Game");
         var spawnerOff = Find<MeteorSpawnerOff>();
         Assert.True(spawnerOff.spawner.activeSelf);
         Engine.Frame(10);
@@ -256,7 +256,7 @@ public class GameTests : SceneTest
     [Fact]
     public void MeteorsSpawnEvery01To07SecondsAtASpawnPointLaunchedAlongItsUpAndLastThreeSeconds()
     {
-        Load("Game");
+        Scenes.Load("Game");
         var spawner = Find<BTSspawner>();
         int frames = 0;
         GameObject meteor = null;
@@ -281,7 +281,7 @@ public class GameTests : SceneTest
     [Fact]
     public void AFingerSwipeReplacesAMeteorWithTheGlow()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject meteor = Object.Instantiate(Find<BTSspawner>().boxPrefab);
         var finger = new GameObject("Finger") { tag = "Finger" }.AddComponent<Collider2D>();
         meteor.SendMessage("OnTriggerEnter2D", finger);
@@ -293,7 +293,7 @@ public class GameTests : SceneTest
     [Fact]
     public void CloudsWrapPastTheLeftBoundAndTheAnimatorsStopAfterTheHit()
     {
-        Load("Game");
+        Scenes.Load("Game");
         Transform cloud = Find<MoveLeftCycle>().transform;
         cloud.position = new Vector3(-13, 15, -7.95f);
         Engine.Frame();
@@ -312,7 +312,7 @@ public class GameTests : SceneTest
     [Fact]
     public void TheAudioManagerKeepsOneInstanceGivesEachSoundASourceAndPlaysByName()
     {
-        Load("Game");
+        Scenes.Load("Game");
         AudioManager manager = AudioManager.instance;
         Sound hit = manager.sounds[1];
         Assert.Equal((hit.clip, 0.7f, 1.2f, false, manager.mixerGroup), (hit.source.clip, hit.source.volume, hit.source.pitch, hit.source.loop, hit.source.outputAudioMixerGroup));
@@ -331,7 +331,7 @@ public class GameTests : SceneTest
     [Fact]
     public void AnimationEventsAndClicksPlayTheirClips()
     {
-        Load("Game");
+        Scenes.Load("Game");
         GameObject playerGFX = Tagged("PlayerGFX"), dinoGFX = Tagged("DinoGFX");
         foreach (string step in new[] { "Footstep1", "Footstep2" })
         {
@@ -344,7 +344,7 @@ public class GameTests : SceneTest
         Assert.Equal(new[] { "Footstep1", "Footstep2" }, Played(playerGFX.GetComponent<AudioSource>()));
         Assert.Equal(new[] { "DinoStep1", "DinoStep2", "Bite" }, Played(dinoGFX.GetComponent<AudioSource>()));
 
-        Load("Menu");
+        Scenes.Load("Menu");
         Find<Click>().ClickSound();
         Assert.Equal(new[] { "Click" }, Played(AudioManager.instance.sounds[0].source));
     }

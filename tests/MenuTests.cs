@@ -13,7 +13,7 @@ public class MenuTests : SceneTest
     {
         PlayerPrefs.SetFloat("Highscore", 12.9f);
         PlayerPrefs.SetFloat("Coins", 30.7f);
-        Load("Menu");
+        Scenes.Load("Menu");
         var mainMenu = Find<MainMenu>();
         Assert.Equal(("Highscore: 12", "30", "30"), (mainMenu.highscoreText.text, mainMenu.coins.text, mainMenu.coinsShop.text));
 
@@ -25,7 +25,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void PlayLoadsTheGameSceneAndTheScoreCounts()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         Find<MainMenu>().ToGame();
         Engine.Frame(2 + 50);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
@@ -36,7 +36,7 @@ public class MenuTests : SceneTest
     public void MenuAdFinishedAddsFiftyCoinsAndShowsPlus50SkippedChangesNothing()
     {
         PlayerPrefs.SetFloat("Coins", 10);
-        Load("Menu");
+        Scenes.Load("Menu");
         var mainMenu = Find<MainMenu>();
         mainMenu.shop.SetActive(true);
         Advertisement.result = ShowResult.Skipped;
@@ -52,7 +52,7 @@ public class MenuTests : SceneTest
     public void NotEnoughShowsTheBalanceAFinishedAdAddsFiftyAFailedOneReturnsToTheShop()
     {
         PlayerPrefs.SetFloat("Coins", 120);
-        Load("Menu");
+        Scenes.Load("Menu");
         var mainMenu = Find<MainMenu>();
         GameObject panel = mainMenu.shop.GetComponent<Shop>().buying.GetComponent<BuyCharacter>().notEnough;
         panel.SetActive(true);
@@ -73,7 +73,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void RateOpensTheStoreAddressAndLogsIt()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         var mainMenu = Find<MainMenu>();
         Assert.Contains("Go to rate", Output(mainMenu.PressedRate));
         Assert.Equal(mainMenu.ANDROID_RATE_URL, Application.openedURL);
@@ -82,7 +82,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void SettingsStartAtFullVolumeSaveTheSliderAndPickTheQualityLevel()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         var menu = Find<Menu>();
         menu.audioMixer.GetFloat("volume", out float volume);
         Assert.Equal((1f, 1f, 1f), (menu.volSlider.value, PlayerPrefs.GetFloat("MVolume"), volume));
@@ -101,7 +101,7 @@ public class MenuTests : SceneTest
     public void FrameRateIsSetTo60()
     {
         Application.targetFrameRate = -1;
-        Load("Menu");
+        Scenes.Load("Menu");
         Assert.Equal(60, Application.targetFrameRate);
     }
 
@@ -125,7 +125,7 @@ public class MenuTests : SceneTest
         PlayerPrefs.SetInt("Index", 2);
         PlayerPrefs.SetInt("explorerUnlocked", 1);
         PlayerPrefs.SetInt("ninjaUnlocked", 1);
-        Load("Menu");
+        Scenes.Load("Menu");
         Shop shop = OpenShop();
         Assert.Equal("250", shop.coins.text);
         Assert.Equal(new[] { "explorer" }, Marked(shop));
@@ -148,7 +148,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void ASavedIndexOutsideTheCharactersMarksNoneInTheShopAndThrowsInTheSelection()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         PlayerPrefs.SetInt("Index", 6);
         Assert.Equal(6, Marked(OpenShop()).Length);
         Assert.Throws<IndexOutOfRangeException>(Find<CharacterSelection>().Refresh);
@@ -157,7 +157,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void ShopSlideSetsItsTriggersAndItsEventsShowThePanels()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         var slide = Find<ShopAnimCtrl>();
         slide.Enter();
         slide.Exit();
@@ -172,7 +172,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void EachCharacterCostsItsPriceAndTooFewCoinsPayNothing()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         var buy = Find<MainMenu>().shop.GetComponent<Shop>().buying.GetComponent<BuyCharacter>();
         var characters = new (Action unlock, float price, string flag, GameObject preview)[]
         {
@@ -209,7 +209,7 @@ public class MenuTests : SceneTest
     public void OnlyTheCharacterAtTheSavedIndexIsShown()
     {
         PlayerPrefs.SetInt("Index", 4);
-        Load("Menu");
+        Scenes.Load("Menu");
         var selection = Find<CharacterSelection>();
         Assert.Equal(new[] { "ninja" }, Shown(selection));
 
@@ -221,7 +221,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void IconPreviewMakesOneNamedImagePerSprite()
     {
-        Load("Menu");
+        Scenes.Load("Menu");
         var preview = Find<IconPreview>();
         Assert.Equal(preview.icons.Length, preview.transform.childCount);
         for (int i = 0; i < preview.icons.Length; i++)

@@ -18,13 +18,6 @@ public abstract class SceneTest
         typeof(DeathMenu).GetField("canContinue", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
     }
 
-    /// <summary>Loads a scene as the example does and runs its first frame (Start).</summary>
-    protected static void Load(string scene)
-    {
-        Scenes.Load(scene);
-        Engine.Frame();
-    }
-
     /// <summary>What the action prints.</summary>
     protected static string Output(Action action)
     {
