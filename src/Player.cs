@@ -32,11 +32,9 @@ public class Player : MonoBehaviour
 
         if (isDead)
         {
-            // Fixed sink speed; the movement below runs after this as well, so death moves it
-            // twice per tick.
+            // Fixed sink speed; the movement below applies it once per tick.
             verticalVelocity = -3.5f;
             moveVector.y = verticalVelocity;
-            controller.Move(moveVector * Time.fixedDeltaTime);
         }
         else
         {
