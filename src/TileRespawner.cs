@@ -38,7 +38,7 @@ public class TileRespawner : MonoBehaviour
 
     private void FirstSpawnTile(int prefabIndex = -1)
     {
-        GameObject go = Instantiate(TilePrefabs[0]) as GameObject;
+        GameObject go = Instantiate(TilePrefabs[0]);
         go.transform.SetParent(transform);
         go.transform.position = Vector3.forward * spawnZ;
         spawnZ += tileLength;
@@ -47,7 +47,7 @@ public class TileRespawner : MonoBehaviour
 
     private void SpawnTile(int prefabIndex = -1)
     {
-        GameObject go = Instantiate(TilePrefabs[RandomPrefabIndex()]) as GameObject;
+        GameObject go = Instantiate(TilePrefabs[RandomPrefabIndex()]);
         go.transform.SetParent(transform);
         // New tiles always spawn at z 15, not after the last tile.
         go.transform.position = Vector3.forward * 15;
