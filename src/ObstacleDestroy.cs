@@ -31,10 +31,10 @@ public class ObstacleDestroy : MonoBehaviour
         GameObject[] tiles = GameObject.FindGameObjectsWithTag("Ground");
         foreach (GameObject tile in tiles)
         {
-            TileMotor tiles2 = tile.GetComponent<TileMotor>();
-            if (tiles2 != null)
+            TileMotor tileMotor = tile.GetComponent<TileMotor>();
+            if (tileMotor != null)
             {
-                tilesStops.Add(tiles2);
+                tilesStops.Add(tileMotor);
             }
         }
     }
