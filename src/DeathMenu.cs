@@ -14,7 +14,7 @@ public class DeathMenu : MonoBehaviour
     public Button noThanks;
     public Button playAgain;
 
-    Score rewardVideo;
+    Score score;
 
     /// <summary>
     /// Static so it survives the reload that Continue triggers; Restart resets it.
@@ -27,7 +27,7 @@ public class DeathMenu : MonoBehaviour
         gameObject.SetActive(false);
         yourscoreText.gameObject.SetActive(false);
 
-        rewardVideo = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
 
         // On the continued run only Play Again is offered.
         if (canContinue == true)
@@ -79,7 +79,7 @@ public class DeathMenu : MonoBehaviour
         {
             case ShowResult.Finished:
                 // Score is saved to a static before reloading so the next run resumes from it.
-                rewardVideo.Continue();
+                score.Continue();
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 break;
             // Skipped and failed ads drop the continue option and leave only Play Again.
