@@ -5,24 +5,24 @@ using UnityEngine;
 /// </summary>
 public class MeteorTrigger : MonoBehaviour
 {
-    DropBox spawnMeteor;
+    DropBox dropBox;
 
     private void Awake()
     {
         // Requires an object tagged "Dino" carrying DropBox at Awake, otherwise this throws.
-        spawnMeteor = GameObject.FindGameObjectWithTag("Dino").GetComponent<DropBox>();
+        dropBox = GameObject.FindGameObjectWithTag("Dino").GetComponent<DropBox>();
     }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Meteor")
         {
-            SpawnMeteor();
+            SpawnBox();
         }
     }
 
-    void SpawnMeteor()
+    void SpawnBox()
     {
-        spawnMeteor.SpawnBox();
+        dropBox.SpawnBox();
     }
 }
